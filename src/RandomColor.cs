@@ -36,7 +36,7 @@ public class RandomColor : MonoBehaviour
         // With an empty array the sprite keeps its current colour.
         if (colors.Length != 0)
         {
-            spriteRenderer.color = Color.white;
+            spriteRenderer.color = colors[randomIndex];
         }
 
     }
