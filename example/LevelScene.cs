@@ -15,8 +15,8 @@ static class LevelScene
     {
         (2, 1, 3f, ""),
         (3, 2, 3f, "colours"),
-        (3, 2, 3f, "colours random"),
-        (4, 2, 3.5f, "colours direction"),
+        (5, 3, 3f, "direction"),
+        (4, 2, 3.5f, "colours random"),
         (4, 3, 3.5f, "colours increment"),
         (5, 3, 4f, "colours updown"),
         (5, 3, 7f, "colours speedrandom"),
