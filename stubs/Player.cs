@@ -269,9 +269,7 @@ namespace StandIn
         static bool Active(Collider c) => c.Alive && c.gameObject.activeInHierarchy;
 
         static bool Overlap(SphereCollider a, SphereCollider b) =>
-            Vector3.Distance(Centre(a), Centre(b)) <= Radius(a) + Radius(b);
-
-        static Vector3 Centre(SphereCollider c) => c.transform.position + c.transform.rotation * Vector3.Scale(c.transform.lossyScale, c.center);
+            Vector3.Distance(a.transform.position, b.transform.position) <= Radius(a) + Radius(b);
 
         static float Radius(SphereCollider c)
         {

@@ -103,14 +103,13 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>The value is kept between minValue and maxValue.</summary>
+    /// <summary>The value is kept between 0 and maxValue.</summary>
     public class Slider : Selectable
     {
         float max = 1, current;
-        public float minValue = 0;
 
         public float maxValue { get => max; set { max = value; this.value = current; } }
-        public float value { get => current; set => current = Math.Clamp(value, minValue, max); }
+        public float value { get => current; set => current = Math.Clamp(value, 0, max); }
     }
 }
 
