@@ -33,7 +33,8 @@ namespace UnityEngine
         {
             GameObject copy = Copy(original);
             copy.transform.Attach(parent);
-            return Player.Joined(copy);
+            Player.Awaken(copy);
+            return copy;
         }
 
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
@@ -41,7 +42,8 @@ namespace UnityEngine
             GameObject copy = Copy(original);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return Player.Joined(copy);
+            Player.Awaken(copy);
+            return copy;
         }
 
         static GameObject Copy(GameObject original)

@@ -209,12 +209,6 @@ namespace StandIn
             }
         }
 
-        internal static GameObject Joined(GameObject copy)
-        {
-            Awaken(copy);
-            return copy;
-        }
-
         internal static UnityEngine.Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var c = new UnityEngine.Coroutine { owner = owner, routine = routine };

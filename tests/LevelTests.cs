@@ -14,11 +14,13 @@ public class LevelTests
     static List<GameObject> Chests(Host host) =>
         host.Get<TreasureControllerScript>("TreasureChests").getTreasureObjectList();
 
-    static Host Win(Host host)
+    /// <summary>Pops every sphere, calling afterPop after each, and waits for the result panel.</summary>
+    static Host Win(Host host, System.Action afterPop = null)
     {
         while (Play.Spheres.Length > 0)
         {
             host.TapOnMatch();
+            afterPop?.Invoke();
         }
         host.Do("wait 4.5");
         return host;
@@ -281,14 +283,9 @@ public class LevelTests
     [Fact]
     public void J22_QuickPopsGiveCombos()
     {
-        Host host = Play.Level(10);
         var shown = new HashSet<string>();
-        while (Play.Spheres.Length > 0)
-        {
-            host.TapOnMatch();
-            shown.Add(host.Text("comboText"));
-        }
-        host.Do("wait 4.5");
+        Host host = Play.Level(10);
+        Win(host, () => shown.Add(host.Text("comboText")));
 
         Assert.Contains("AMAZING !", shown);
         Assert.Contains("EXCELLENT !", shown);
