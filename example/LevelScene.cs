@@ -154,8 +154,7 @@ static class LevelScene
     static void Interface(GameControllerScript game)
     {
         GameObject canvas = Make("Canvas", null);
-        var bar = new GameObject("TimeBar", typeof(RectTransform), typeof(Slider));
-        bar.transform.SetParent(canvas.transform);
+        GameObject bar = Make("TimeBar", canvas, typeof(RectTransform), typeof(Slider));
         var timer = bar.AddComponent<TimeBarScript>();
         timer.mSlider = bar.GetComponent<Slider>();
         timer.mSliderReflection = Add<Slider>(bar, "TimeBarReflection");

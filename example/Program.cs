@@ -116,11 +116,8 @@ public class Host
 
     /// <summary>The k-th object of that name in the loaded scene, in hierarchy order.</summary>
     public GameObject Find(string name, int k = 1, bool activeOnly = true) =>
-        SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => Tree(r.transform))
-            .Where(g => g.name == name && (!activeOnly || g.activeInHierarchy)).Skip(k - 1).FirstOrDefault();
-
-    static IEnumerable<GameObject> Tree(Transform root) =>
-        new[] { root.gameObject }.Concat(root.Cast<Transform>().SelectMany(Tree));
+        SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(r => Player.Tree(r.transform))
+            .Select(t => t.gameObject).Where(g => g.name == name && (!activeOnly || g.activeInHierarchy)).Skip(k - 1).FirstOrDefault();
 
     void Look(Transform t)
     {

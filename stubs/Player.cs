@@ -86,7 +86,8 @@ namespace StandIn
             resources.Add((folder, Asset(prefab)));
         }
 
-        static IEnumerable<Transform> Tree(Transform root) => new[] { root }.Concat(root.children.ToList().SelectMany(Tree));
+        /// <summary>A hierarchy, root first, in hierarchy order.</summary>
+        public static IEnumerable<Transform> Tree(Transform root) => new[] { root }.Concat(root.children.ToList().SelectMany(Tree));
 
         public static void Tap()
         {
