@@ -130,8 +130,7 @@ namespace UnityEngine
         public float aspect = (float)Player.screenWidth / Player.screenHeight;
 
         /// <summary>The enabled camera tagged MainCamera in the loaded scene.</summary>
-        public static Camera main => Player.objects
-            .Where(g => g.Alive && g.tag == "MainCamera" && g.activeInHierarchy)
+        public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera")
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
     }
 

@@ -228,7 +228,7 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Player.objects.Where(g => g.Alive && g.tag == tag && g.activeInHierarchy).ToArray();
+            Player.ActiveObjects.Where(g => g.tag == tag).ToArray();
     }
 
     public class Component : Object

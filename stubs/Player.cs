@@ -129,7 +129,7 @@ namespace StandIn
             time += Time.deltaTime;
             foreach (MonoBehaviour b in Behaviours())
             {
-                if (!b.started && b.awoken && b.enabled && Running(b))
+                if (!b.started && b.awoken && b.enabled && Active(b))
                 {
                     b.started = true;
                     Send(b, "Start");
@@ -138,7 +138,7 @@ namespace StandIn
             Triggers();
             foreach (MonoBehaviour b in Behaviours())
             {
-                if (b.started && b.enabled && Running(b))
+                if (b.started && b.enabled && Active(b))
                 {
                     Send(b, "Update");
                 }
@@ -168,10 +168,13 @@ namespace StandIn
             LoadPending();
         }
 
-        static bool Running(MonoBehaviour b) => b.Alive && b.gameObject.activeInHierarchy;
+        /// <summary>The objects of the loaded scene that are alive and active.</summary>
+        internal static IEnumerable<GameObject> ActiveObjects => objects.Where(g => g.Alive && g.activeInHierarchy);
+
+        static bool Active(Component c) => c.Alive && c.gameObject.activeInHierarchy;
 
         static List<MonoBehaviour> Behaviours() =>
-            objects.Where(g => g.Alive && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            ActiveObjects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         static void LoadPending()
         {
@@ -230,11 +233,11 @@ namespace StandIn
             }
         }
 
-        internal static void StopInactiveCoroutines() => coroutines.RemoveAll(c => !Running(c.owner));
+        internal static void StopInactiveCoroutines() => coroutines.RemoveAll(c => !Active(c.owner));
 
         static void Triggers()
         {
-            var colliders = objects.Where(g => g.Alive && g.activeInHierarchy).SelectMany(g => g.components.OfType<SphereCollider>()).ToList();
+            var colliders = ActiveObjects.SelectMany(g => g.components.OfType<SphereCollider>()).ToList();
             var now = new HashSet<(SphereCollider, SphereCollider)>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -260,8 +263,6 @@ namespace StandIn
                 SendAll(b, "OnTriggerExit", a);
             }
         }
-
-        static bool Active(Collider c) => c.Alive && c.gameObject.activeInHierarchy;
 
         static bool Overlap(SphereCollider a, SphereCollider b) =>
             Vector3.Distance(a.transform.position, b.transform.position) <= Radius(a) + Radius(b);
