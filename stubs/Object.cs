@@ -194,7 +194,8 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
-        public T[] GetComponentsInChildren<T>() => ActiveTree(this).SelectMany(g => g.components.OfType<T>()).ToArray();
+        public T[] GetComponentsInChildren<T>() =>
+            Player.Tree(transform).Where(t => t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
 
         public T GetComponentInParent<T>()
         {
@@ -207,22 +208,6 @@ namespace UnityEngine
                 }
             }
             return default;
-        }
-
-        static IEnumerable<GameObject> ActiveTree(GameObject root)
-        {
-            if (!root.activeInHierarchy)
-            {
-                yield break;
-            }
-            yield return root;
-            foreach (Transform child in root.transform.children.ToList())
-            {
-                foreach (GameObject g in ActiveTree(child.gameObject))
-                {
-                    yield return g;
-                }
-            }
         }
 
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
