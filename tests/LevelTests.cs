@@ -4,13 +4,10 @@ using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class LevelTests
 {
-    static GameControllerScript Game => Play.Centre.GetComponent<GameControllerScript>();
-
-    static Color ColourOf(GameObject g) => g.GetComponent<Renderer>().material.color;
-
     static List<GameObject> Chests(Host host) =>
         host.Get<TreasureControllerScript>("TreasureChests").getTreasureObjectList();
 

@@ -4,11 +4,10 @@ using UnityEngine;
 using UnityEngine.Monetization;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ModeTests
 {
-    static GameControllerScript Game => Play.Centre.GetComponent<GameControllerScript>();
-
     static float[] Speeds => Play.Spheres.Select(s => s.GetComponent<MoveOnPathScript>().speed).ToArray();
 
     [Fact]
@@ -120,7 +119,7 @@ public class ModeTests
         Host host = Play.Level(2, "Blocked");
         BlockControllerScript block = BoundBlock(host);
         GameObject chest = Chest(host, block.blockTop);
-        Assert.True(block.blockTop.GetComponent<Renderer>().material.color == chest.GetComponent<chestScript>().chestColor);
+        Assert.True(ColourOf(block.blockTop) == chest.GetComponent<chestScript>().chestColor);
 
         GameObject sphere = host.TapOnMatch(s => Chest(host, s).GetComponent<chestScript>().isChestShieldActive);
         host.Do("wait 1.5");
@@ -141,7 +140,7 @@ public class ModeTests
     /// <summary>The chest of a sphere's or a block top's colour (each colour has one in level 2).</summary>
     static GameObject Chest(Host host, GameObject of) =>
         host.Get<TreasureControllerScript>("TreasureChests").getTreasureObjectList()
-            .First(c => c.GetComponent<chestScript>().chestColor == of.GetComponent<Renderer>().material.color);
+            .First(c => c.GetComponent<chestScript>().chestColor == ColourOf(of));
 
     [Fact]
     public void J28_ShieldSwitchesAtItsDepths()

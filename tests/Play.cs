@@ -38,8 +38,12 @@ static class Play
 
     public static GameObject Centre => GameObject.FindGameObjectWithTag("centeralObject");
 
+    public static GameControllerScript Game => Centre.GetComponent<GameControllerScript>();
+
     /// <summary>The spheres still on their paths.</summary>
-    public static GameObject[] Spheres => Centre.GetComponent<GameControllerScript>().objectList.ToArray();
+    public static GameObject[] Spheres => Game.objectList.ToArray();
+
+    public static Color ColourOf(GameObject g) => g.GetComponent<Renderer>().material.color;
 
     /// <summary>
     /// Waits, as the player does, until a sphere of the centre's colour has come into the centre
@@ -50,7 +54,7 @@ static class Play
         var outside = new HashSet<GameObject>();
         for (int frame = 0; frame < 60 * 60; frame++)
         {
-            Color colour = Centre.GetComponent<Renderer>().material.color;
+            Color colour = ColourOf(Centre);
             foreach (GameObject sphere in Spheres.Where(s => s.activeInHierarchy))
             {
                 float distance = Vector3.Distance(sphere.transform.position, Centre.transform.position);
@@ -58,7 +62,7 @@ static class Play
                 {
                     outside.Add(sphere);
                 }
-                else if (distance < 1 && outside.Contains(sphere) && sphere.GetComponent<Renderer>().material.color == colour && (when == null || when(sphere)))
+                else if (distance < 1 && outside.Contains(sphere) && ColourOf(sphere) == colour && (when == null || when(sphere)))
                 {
                     host.Run("tap");
                     return sphere;
@@ -73,7 +77,7 @@ static class Play
     public static void TapOnMiss(this Host host)
     {
         while (Spheres.Any(s => Vector3.Distance(s.transform.position, Centre.transform.position) < 1.5f
-            && s.GetComponent<Renderer>().material.color == Centre.GetComponent<Renderer>().material.color))
+            && ColourOf(s) == ColourOf(Centre)))
         {
             Player.Frame();
         }
