@@ -21,13 +21,14 @@ public class CameraMovement : MonoBehaviour
                 this.currentScrollPosition = (this.transform.position.x / this.cameraSpeed);
                 break;
             case ScrollDirection.RightToLeft:
-                this.currentScrollPosition = (this.transform.position.x / this.cameraSpeed);
+                // The reverse directions negate the target, so their start is negated here.
+                this.currentScrollPosition = (-this.transform.position.x / this.cameraSpeed);
                 break;
             case ScrollDirection.DownToUp:
                 this.currentScrollPosition = (this.transform.position.y / this.cameraSpeed);
                 break;
             case ScrollDirection.UpToDown:
-                this.currentScrollPosition = (this.transform.position.y / this.cameraSpeed);
+                this.currentScrollPosition = (-this.transform.position.y / this.cameraSpeed);
                 break;
         }
     }
@@ -47,8 +48,7 @@ public class CameraMovement : MonoBehaviour
                 targetPosition = new Vector3(Mathf.Lerp(this.transform.position.x, this.cameraSpeed * this.currentScrollPosition, 1f * Time.deltaTime), this.transform.position.y, this.transform.position.z);
                 break;
             case ScrollDirection.RightToLeft:
-                // The reverse directions negate the target, so a start position that is not
-                // negated ahead of time makes the camera first swing toward the mirrored position.
+                // The reverse directions negate the target; Start negated their start position.
                 targetPosition = new Vector3(Mathf.Lerp(this.transform.position.x, -this.cameraSpeed * this.currentScrollPosition, 1f * Time.deltaTime), this.transform.position.y, this.transform.position.z);
                 break;
             case ScrollDirection.DownToUp:

@@ -46,8 +46,10 @@ public class ChestStageScript : MonoBehaviour
                     if (j == 0)
                     {
                         // Resetting i to 0 here, followed by the loop's increment, makes the next
-                        // forward pass start from index 1.
+                        // forward pass start from index 1. The frame's wait keeps a pass with no
+                        // bound block from spinning forever.
                         i = 0;
+                        yield return null;
                     }
                 }
             }

@@ -12,7 +12,8 @@ public class DiamondIconScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Scaled by timeScale so the spin slows with slow motion and stops when paused.
-        transform.Rotate(Vector3.down, 2.0f * Time.timeScale);
+        // 120 degrees a second; deltaTime is scaled by timeScale, so the spin slows with slow motion
+        // and stops when paused.
+        transform.Rotate(Vector3.down, 120f * Time.deltaTime);
     }
 }

@@ -339,6 +339,10 @@ public class GameControllerScript : MonoBehaviour
     /// </summary>
     public void GamePause()
     {
+        if (isGamePaused)
+        {
+            return;
+        }
         isGamePaused = true;
         Time.timeScale = 0;
         pauseButton.gameObject.SetActive(false);
@@ -354,7 +358,7 @@ public class GameControllerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaving the app or losing focus always pauses. Resuming is left to the pause panel.
+    /// Leaving the app or losing focus pauses a running level. Resuming is left to the pause panel.
     /// </summary>
     void OnApplicationFocus(bool hasFocus)
     {

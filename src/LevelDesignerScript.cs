@@ -143,7 +143,7 @@ public class LevelDesignerScript : MonoBehaviour
     {
         for (int i = 0; i < gameObjectCount; i++)
         {
-            color = colorList[Random.Range(0, colorList.Count - 1)];
+            color = colorList[Random.Range(0, colorList.Count)];
             objectsColorList.Add(color);
             colorList.Remove(color);
         }
@@ -157,7 +157,7 @@ public class LevelDesignerScript : MonoBehaviour
 
         if (useDifferentColorsOnStart)
         {
-            color = objectsColorList[Random.Range(0, objectsColorList.Count - 1)];
+            color = objectsColorList[Random.Range(0, objectsColorList.Count)];
         }
 
         else
@@ -185,7 +185,7 @@ public class LevelDesignerScript : MonoBehaviour
 
             if (useDifferentColorsOnStart)
             {
-                color = temporaryColorListToSetObjectColor[Random.Range(0, temporaryColorListToSetObjectColor.Count - 1)];
+                color = temporaryColorListToSetObjectColor[Random.Range(0, temporaryColorListToSetObjectColor.Count)];
                 gameObject.GetComponent<Renderer>().material.color = color;
                 gameObject.GetComponent<Light>().color = color;
                 temporaryColorListToSetObjectColor.Remove(color);
@@ -237,7 +237,7 @@ public class LevelDesignerScript : MonoBehaviour
         if (changeColorRandomly)
         {
             objectsColorList.Remove(targetObject.GetComponent<Renderer>().material.color);
-            color = objectsColorList[Random.Range(0, objectsColorList.Count - 1)];
+            color = objectsColorList[Random.Range(0, objectsColorList.Count)];
             centeralObject.GetComponent<Renderer>().material.color = color;
             centeralObject.GetComponent<Light>().color = color;
             objectsTemporaryColorList = new List<Color>(objectsColorList);
@@ -245,7 +245,7 @@ public class LevelDesignerScript : MonoBehaviour
 
             for (int i = 0; i < objectList.Count; i++)
             {
-                color = objectsTemporaryColorList[Random.Range(0, objectsTemporaryColorList.Count - 1)];
+                color = objectsTemporaryColorList[Random.Range(0, objectsTemporaryColorList.Count)];
                 objectList[i].GetComponent<Renderer>().material.color = color;
                 objectList[i].GetComponent<TrailRenderer>().startColor = color;
                 objectList[i].GetComponent<Light>().color = color;
@@ -261,7 +261,7 @@ public class LevelDesignerScript : MonoBehaviour
     public void changeCenteralObjectColorRandomly(GameObject targetObject)
     {
         objectsColorList.Remove(targetObject.GetComponent<Renderer>().material.color);
-        color = objectsColorList[Random.Range(0, objectsColorList.Count - 1)];
+        color = objectsColorList[Random.Range(0, objectsColorList.Count)];
         centeralObject.GetComponent<Renderer>().material.color = color;
         centeralObject.GetComponent<Light>().color = color;
         objectsTemporaryColorList = new List<Color>(objectsColorList);

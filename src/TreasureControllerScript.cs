@@ -39,7 +39,7 @@ public class TreasureControllerScript : MonoBehaviour
             GameObject mTreasureObject = null;
             // setColor removes each picked colour, so the list shrinks by one per chest and
             // colours are not reused.
-            Color mColor = centeralPointForPaths.GetComponent<LevelDesignerScript>().chestColorList[Random.Range(0, centeralPointForPaths.GetComponent<LevelDesignerScript>().chestColorList.Count - 1)];
+            Color mColor = centeralPointForPaths.GetComponent<LevelDesignerScript>().chestColorList[Random.Range(0, centeralPointForPaths.GetComponent<LevelDesignerScript>().chestColorList.Count)];
             // Even count leaves the centre spot empty, e.g. 4 chests go to offsets -1, +1, -2, +2.
             // The path needs enough points on both sides or indexing throws.
             if (mTreasureCount % 2 == 0)

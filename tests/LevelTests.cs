@@ -144,7 +144,7 @@ public class LevelTests
     [Fact]
     public void J18_PopSendsTheSphereToItsChestWhichOpens()
     {
-        Host host = Play.Level(2);
+        Host host = Play.Level(6);
         Color before = ColourOf(Play.Centre);
 
         GameObject sphere = host.TapOnMatch();
@@ -285,13 +285,20 @@ public class LevelTests
         Win(host, () => shown.Add(host.Text("comboText")));
 
         Assert.Contains("AMAZING !", shown);
-        Assert.Contains("EXCELLENT !", shown);
         Assert.Contains("Magic", host.Get<AudioSource>("CenterSphere").clipsPlayed);
         Assert.Equal("2x1", host.Text("combo2xCount"));
-        Assert.Equal("3x1", host.Text("combo3xCount"));
         Assert.Equal("5", host.Text("collectedCount"));
-        Assert.Equal("10", host.Text("totalCount"));
-        Assert.Equal(110, PlayerPrefs.GetInt("TotalDiamond"));
+        Assert.Equal("7", host.Text("totalCount"));
+        Assert.Equal(107, PlayerPrefs.GetInt("TotalDiamond"));
+
+        host = Play.Level(3);
+        Win(host, () => shown.Add(host.Text("comboText")));
+
+        Assert.Contains("EXCELLENT !", shown);
+        Assert.Equal("3x1", host.Text("combo3xCount"));
+        Assert.Equal("3", host.Text("collectedCount"));
+        Assert.Equal("6", host.Text("totalCount"));
+        Assert.Equal(106, PlayerPrefs.GetInt("TotalDiamond"));
     }
 
     [Fact]

@@ -183,6 +183,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void J9_ReverseScrollGoesOnFromTheCameraStart()
+    {
+        Host host = Play.Start("wait 0.1");
+        SpaceManager.instance.scrollDirection = ScrollDirection.RightToLeft;
+        GameObject camera = Object.Instantiate(host.Find("BackgroundCamera"), null);
+        float startX = camera.transform.position.x;
+
+        host.Do("wait 1");
+
+        Assert.InRange(camera.transform.position.x, startX - 4, startX);
+    }
+
+    [Fact]
     public void J10_BannerIsShownWhenReady()
     {
         Play.Start("wait 0.5");

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Threading.Tasks;
 using StandIn;
 using UnityEngine;
 using UnityEngine.Monetization;
@@ -40,6 +42,19 @@ public class ModeTests
         Assert.Equal(0, Time.timeScale);
         Assert.True(host.Shown("PausePanel"));
         Assert.True(Game.isGamePaused);
+    }
+
+    [Fact]
+    public void J25_LosingFocusAfterAMissKeepsTheLevelOver()
+    {
+        Host host = Play.Level(1);
+        host.TapOnMiss();
+        host.Do("wait 1.5", "focus off", "wait 0.5");
+        Assert.False(host.Shown("PausePanel"));
+
+        host.Do("focus on", "tap", "wait 1.5");
+
+        Assert.Equal(1, PlayerPrefs.GetInt("AttempCount"));
     }
 
     [Fact]
@@ -171,6 +186,21 @@ public class ModeTests
         Assert.InRange(shieldOnAt, -0.309f, -0.08f);
         Assert.InRange(shieldOffAt, -0.1f, -0.0f);
         Assert.InRange(deepest, -0.33f, -0.309f);
+    }
+
+    [Fact]
+    public async Task J28_NoBoundBlockLetsTheGameRun()
+    {
+        Host host = Play.Start("pref firstSetUp 1", "pref GameMode Blocked", "pref LevelBlocked 2", "wait 0.1", "click playButton", "wait 2.5");
+        var blocks = host.Find("ChestStage(Clone)").GetComponentsInChildren<BlockControllerScript>();
+        foreach (BlockControllerScript block in blocks)
+        {
+            block.isContainChest = false;
+        }
+
+        await Task.Run(() => host.Do("wait 1")).WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.All(blocks, b => Assert.False(b.blockRiseUp));
     }
 
     [Fact]
