@@ -46,8 +46,7 @@ public class BlockControllerScript : MonoBehaviour
         // once isContainChest is set.
         if (!isContainChest && colliderObject.name.Contains("Treasure"))
         {
-            Color temp = colliderObject.GetComponent<chestScript>().chestColor;
-            blockTop.GetComponent<Renderer>().material.color = temp;
+            blockTop.GetComponent<Renderer>().material.color = colliderObject.GetComponent<chestScript>().chestColor;
             mChest = colliderObject.gameObject;
             isContainChest = true;
             Debug.Log("CHEST SETTED : " + mChest.name);

@@ -21,10 +21,9 @@ public class ChestStageScript : MonoBehaviour
         blocksArray = GameObject.FindGameObjectsWithTag("blockTag");
 
         yield return new WaitForSeconds(1);
-        int count = 0;
         Debug.Log("LENGTH :" + blocksArray.Length);
         // If no blocks were found the loop never runs and the mode does nothing.
-        for (int i = count; i < blocksArray.Length; i++)
+        for (int i = 0; i < blocksArray.Length; i++)
         {
             if (blocksArray[i].GetComponent<BlockControllerScript>().isContainChest)
             {

@@ -387,7 +387,7 @@ public class GameControllerScript : MonoBehaviour
             int starterP;
             if (i == 0) // if its the first path
             {
-                currentPath = Instantiate(centeralPointForPaths.GetComponent<LevelDesignerScript>().pathSelector() as GameObject, centeralPointForPaths.transform.position, centeralPointForPaths.transform.rotation);
+                currentPath = Instantiate(centeralPointForPaths.GetComponent<LevelDesignerScript>().pathSelector(), centeralPointForPaths.transform.position, centeralPointForPaths.transform.rotation);
                 // The sphere starts at the middle waypoint. For example, 10 waypoints gives index
                 // 5, and 7 gives 3.
                 starterP = currentPath.GetComponent<EditorPathScript>().GetObjects().Count / 2;
@@ -408,7 +408,7 @@ public class GameControllerScript : MonoBehaviour
                 // 4 paths sit at 0, 45, 90 and 135 degrees. Path 0 keeps the parent's rotation.
                 float newAngle = i * (180f / centeralPointForPaths.GetComponent<LevelDesignerScript>().pathCount); // all paths is rotated for being centered
 
-                currentPath = Instantiate(centeralPointForPaths.GetComponent<LevelDesignerScript>().pathSelector() as GameObject, centeralPointForPaths.transform.position,Quaternion.Euler(0, newAngle, 0));       // path object instantiate with rotation fof centering
+                currentPath = Instantiate(centeralPointForPaths.GetComponent<LevelDesignerScript>().pathSelector(), centeralPointForPaths.transform.position,Quaternion.Euler(0, newAngle, 0));       // path object instantiate with rotation fof centering
                 starterP = currentPath.GetComponent<EditorPathScript>().GetObjects().Count / 2;
                 currentPath.gameObject.name = i.ToString();
                 yield return new WaitForSeconds(objectCreatingTimeOut); // time out for animation of appearing
@@ -628,11 +628,10 @@ public class GameControllerScript : MonoBehaviour
 
     IEnumerator levelFailed()                                                   // level failed method
     {
-        int sfx = isSoundEffectsON;
         // Spheres are deactivated, not destroyed, so continueGameAfterFailed can show them again.
         for (int i = 0; i < objectList.Count; i++)                              // all moving objects popping or errasing from scene with related effect
         {
-            if (sfx == 1)
+            if (isSoundEffectsON == 1)
             {
                 mAudioSource.PlayOneShot(poppingSound);                         // sound effect
             }

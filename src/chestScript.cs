@@ -93,7 +93,7 @@ public class chestScript : MonoBehaviour
         chestOpenEffectSettings.simulationSpeed = chestOpenEffectSettings.simulationSpeed * 2;
         chestOpenEffect.GetComponent<ParticleSystem>().Play();
         yield return new WaitForSeconds(.3f);
-        transform.transform.GetComponent<Animator>().Play("OpenChest", -1, 0f);
+        transform.GetComponent<Animator>().Play("OpenChest", -1, 0f);
         yield return new WaitForSeconds(1f);
     }
 }
