@@ -32,7 +32,7 @@ public class AdsControllerScript : MonoBehaviour
     /// </summary>
     IEnumerator ShowBannerWhenReady()
     {
-        while (!Advertisement.IsReady("BannerAds"))
+        while (!Advertisement.IsReady(bannerPlacement))
         {
             yield return new WaitForSeconds(0.25f);
         }

@@ -10,15 +10,15 @@ public class BackGroundObjectScript : MonoBehaviour
 
     void Start()
     {
-        int levelCount = PlayerPrefs.GetInt("Level");
+        int currentLevel = PlayerPrefs.GetInt("Level");
 
         // Only the last digit of the level matters: even digits 0, 2, 4 rotate one way, 6 and 8
         // the other; odd digits leave the background still.
-        int tempCalc = levelCount % 10;
-        if (tempCalc % 2 == 0)
+        int lastDigit = currentLevel % 10;
+        if (lastDigit % 2 == 0)
         {
             Rotate = true;
-            if (tempCalc > 5)
+            if (lastDigit > 5)
             {
                 leftOrRight = true;
                 upOrDown = true;

@@ -26,8 +26,8 @@ public class BuyBoostButtonScript : MonoBehaviour
         }
         else
         {
-            int calc = PlayerPrefs.GetInt("TotalDiamond") - requiredDiamond;
-            StartCoroutine(setNewTotalDiamondCount(calc));
+            int newTotalDiamond = PlayerPrefs.GetInt("TotalDiamond") - requiredDiamond;
+            StartCoroutine(setNewTotalDiamondCount(newTotalDiamond));
             // Boosts are granted immediately, while the diamond total is only written after the
             // countdown animation ends.
             PlayerPrefs.SetInt("SlowMotionBoostCount", PlayerPrefs.GetInt("SlowMotionBoostCount") + givingSlowMotionBoostCount);

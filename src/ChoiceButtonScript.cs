@@ -98,7 +98,7 @@ public class ChoiceButtonScript : MonoBehaviour
         }
         else if (swapObject.GetComponent<InventoryObjectScript>().requiredDiamond <= totalDiamond && swapObject.GetComponent<InventoryObjectScript>().requiredLevel <= maxLevelReached)
         {
-            int calc = totalDiamond - swapObject.GetComponent<InventoryObjectScript>().requiredDiamond;
+            int newTotalDiamond = totalDiamond - swapObject.GetComponent<InventoryObjectScript>().requiredDiamond;
             
             // UI is unlocked at once while the diamond total is written only when the countdown
             // coroutine ends.
@@ -107,7 +107,7 @@ public class ChoiceButtonScript : MonoBehaviour
             diamondCountIcon.SetActive(false);
             RequiredLevelText.SetActive(false);
             RequiredDiamondText.SetActive(false);
-            StartCoroutine(setNewTotalDiamondCount(calc));
+            StartCoroutine(setNewTotalDiamondCount(newTotalDiamond));
 
             if (transform.GetComponentInParent<PopulateGridLayout>().gridname.Equals("shapes"))
             {

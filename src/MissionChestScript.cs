@@ -47,11 +47,11 @@ public class MissionChestScript : MonoBehaviour
         StartCoroutine(setMissionList());
     }
 
-    void missionChestReadyToOpen(int parameter){
+    void missionChestReadyToOpen(int missionLevel){
         missionChestTMP.text = getMissionString;
         DiamondsHolder.gameObject.SetActive(true);
         transform.GetComponent<Animator>().Play("Half_Open",-1,0);
-        currentReadyToOpenMissionLevel = parameter;
+        currentReadyToOpenMissionLevel = missionLevel;
         missionButton.interactable = true;
     }
 

@@ -115,11 +115,11 @@ public class SettingsPanelScript : MonoBehaviour
         {
             if (currentSelectedGameMode.Equals(modeButtonsList[i].name)) //seçili mode butonanı seçili  hale getir.
             {
-                string tempLevel = "Level" + currentSelectedGameMode;
+                string levelKey = "Level" + currentSelectedGameMode;
 
                 modeButtonsList[i].GetComponentInChildren<RawImage>().enabled = true;
 
-                PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt(tempLevel));
+                PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt(levelKey));
 
             }
             else
@@ -139,13 +139,13 @@ public class SettingsPanelScript : MonoBehaviour
     {
         for (int i = 0; i < modeButtonsList.Count; i++)
         {
-            string mode = "Level" + modeButtonsList[i].name;
-            Debug.Log(i + "   " + mode);
+            string levelKey = "Level" + modeButtonsList[i].name;
+            Debug.Log(i + "   " + levelKey);
             modeButtonsList[i].GetComponentInChildren<Slider>().maxValue = containingLevelCount;
-            modeButtonsList[i].GetComponentInChildren<Slider>().value = PlayerPrefs.GetInt(mode);
+            modeButtonsList[i].GetComponentInChildren<Slider>().value = PlayerPrefs.GetInt(levelKey);
 
 
-            modeButtonsList[i].GetComponentInChildren<Slider>().GetComponentInChildren<TextMeshProUGUI>().text = PlayerPrefs.GetInt(mode) + " / " + containingLevelCount.ToString();
+            modeButtonsList[i].GetComponentInChildren<Slider>().GetComponentInChildren<TextMeshProUGUI>().text = PlayerPrefs.GetInt(levelKey) + " / " + containingLevelCount.ToString();
         }
     }
     private void OnMusicToggleValueChanged(bool newValue)
@@ -200,18 +200,18 @@ public class SettingsPanelScript : MonoBehaviour
     /// </summary>
     private void setMaxReachedLevel()
     {
-        int tempLevel=1;
+        int maxLevel=1;
 
         for (int i = 0; i < modeButtonsList.Count; i++)
         {
-            string key = "Level" + modeButtonsList[i].name;
-            if (PlayerPrefs.GetInt(key) > tempLevel)
+            string levelKey = "Level" + modeButtonsList[i].name;
+            if (PlayerPrefs.GetInt(levelKey) > maxLevel)
             {
-                tempLevel = PlayerPrefs.GetInt(key);
+                maxLevel = PlayerPrefs.GetInt(levelKey);
             }
         }
 
-        PlayerPrefs.SetInt("ReachedMaxLevel", tempLevel);
+        PlayerPrefs.SetInt("ReachedMaxLevel", maxLevel);
         Debug.Log("Reached MAX LEVEL : " + PlayerPrefs.GetInt("ReachedMaxLevel"));
     }
 
