@@ -2,13 +2,11 @@ using System;
 using UnityEngine;
 using UnityEngine.Serialization;
 using Random = UnityEngine.Random;
-#pragma warning disable CS0618
 
 
 [RequireComponent(typeof(SpriteRenderer))]
 public class RandomColor : MonoBehaviour
 {
-#pragma warning restore CS0618
 
 
     [Range(0, 100)]
