@@ -24,7 +24,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J17_LevelStartCountsDownThenPlays()
+    public void LevelStartCountsDownThenPlays()
     {
         Host host = Play.Start("pref firstSetUp 1", "pref soundEffects 1", "pref GameMode Free", "pref LevelFree 1", "wait 0.1", "click playButton", "wait 0.1");
         Assert.Equal("LEVEL 1 IS STARTING : 3", host.Text("startText"));
@@ -65,7 +65,7 @@ public class LevelTests
     [InlineData("TimeLimited", true, "sand clock")]
     [InlineData("Blocked", false, "also watch out for the chests")]
     [InlineData("Veteran", true, "you have to watch out both")]
-    public void J17_ModesSetUpTheTimeBarAndHints(string mode, bool timeBar, string hint)
+    public void ModesSetUpTheTimeBarAndHints(string mode, bool timeBar, string hint)
     {
         Host host = Play.Level(1, mode);
 
@@ -74,7 +74,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J17_NoHintsAfterLevelTwo()
+    public void NoHintsAfterLevelTwo()
     {
         Host host = Play.Level(3);
 
@@ -82,7 +82,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J17_TurkishTexts()
+    public void TurkishTexts()
     {
         Play.Turkish(() =>
         {
@@ -98,7 +98,7 @@ public class LevelTests
     [Theory]
     [InlineData(2, true)]
     [InlineData(3, false)]
-    public void J17_BackgroundTurnsOnEvenLastDigits(int level, bool turns)
+    public void BackgroundTurnsOnEvenLastDigits(int level, bool turns)
     {
         Host host = Play.Level(level);
         Quaternion before = host.Find("Background").transform.rotation;
@@ -111,7 +111,7 @@ public class LevelTests
     [Theory]
     [InlineData(2400, 95f, -245f)]
     [InlineData(2160, 91f, -226f)]
-    public void J17_NarrowScreens(int height, float fieldOfView, float timeBarY)
+    public void NarrowScreens(int height, float fieldOfView, float timeBarY)
     {
         Host host = Play.Level(1, "TimeLimited", $"screen 1080 {height}");
 
@@ -124,7 +124,7 @@ public class LevelTests
     [InlineData(1, 7)]
     [InlineData(4, 10)]
     [InlineData(10, 8)]
-    public void J17_PathChosenByLevel(int level, int waypoints)
+    public void PathChosenByLevel(int level, int waypoints)
     {
         Host host = Play.Level(level);
 
@@ -134,7 +134,7 @@ public class LevelTests
     [Theory]
     [InlineData(1, "chestPoint3", "chestPoint5")]
     [InlineData(2, "chestPoint4", "chestPoint3", "chestPoint5")]
-    public void J17_ChestsAlternateAroundTheMiddle(int level, params string[] points)
+    public void ChestsAlternateAroundTheMiddle(int level, params string[] points)
     {
         Host host = Play.Level(level);
 
@@ -142,7 +142,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J18_PopSendsTheSphereToItsChestWhichOpens()
+    public void PopSendsTheSphereToItsChestWhichOpens()
     {
         Host host = Play.Level(6);
         Color before = ColourOf(Play.Centre);
@@ -175,7 +175,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J18_RandomColoursGiveEachSphereItsOwnRemainingColour()
+    public void RandomColoursGiveEachSphereItsOwnRemainingColour()
     {
         Host host = Play.Level(4);
         Color popped = ColourOf(host.TapOnMatch());
@@ -190,7 +190,7 @@ public class LevelTests
     [Theory]
     [InlineData(5, 3.5f, 0.5f, 0.5f)]
     [InlineData(6, 4f, -1f, 1f)]
-    public void J18_SpeedChangesAfterEachPop(int level, float speed, float afterFirst, float afterSecond)
+    public void SpeedChangesAfterEachPop(int level, float speed, float afterFirst, float afterSecond)
     {
         Host host = Play.Level(level);
 
@@ -201,7 +201,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J18_RandomSpeedsSplitEvenAndOddSpheres()
+    public void RandomSpeedsSplitEvenAndOddSpheres()
     {
         Host host = Play.Level(7);
 
@@ -211,7 +211,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J18_DirectionChangeUndoesTheTapsReversal()
+    public void DirectionChangeUndoesTheTapsReversal()
     {
         Host host = Play.Level(3);
 
@@ -221,7 +221,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J19_MissFailsTheLevel()
+    public void MissFailsTheLevel()
     {
         Host host = Play.Level(1);
 
@@ -236,7 +236,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J20_ContinueWithDiamonds()
+    public void ContinueWithDiamonds()
     {
         Host host = Play.Level(1);
         host.TapOnMiss();
@@ -253,7 +253,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J20_TooFewDiamondsToContinue()
+    public void TooFewDiamondsToContinue()
     {
         Host host = Play.Level(1, "Free", "pref TotalDiamond 19");
         host.TapOnMiss();
@@ -265,7 +265,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J21_ContinueWithAnAd()
+    public void ContinueWithAnAd()
     {
         Host host = Play.Level(1);
         host.TapOnMiss();
@@ -278,7 +278,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J22_QuickPopsGiveCombos()
+    public void QuickPopsGiveCombos()
     {
         var shown = new HashSet<string>();
         Host host = Play.Level(10);
@@ -302,7 +302,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J23_SuccessCountsAndSavesTheDiamondsAndLevel()
+    public void SuccessCountsAndSavesTheDiamondsAndLevel()
     {
         Host host = Play.Level(1);
         host.TapOnMatch();
@@ -325,7 +325,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J23_LevelIsSavedForTheModePlayed()
+    public void LevelIsSavedForTheModePlayed()
     {
         Win(Play.Level(1, "TimeLimited"));
 
@@ -337,7 +337,7 @@ public class LevelTests
     [InlineData("nextButton", "2")]
     [InlineData("replayButton", "1")]
     [InlineData("menuButton", "Menu")]
-    public void J24_AfterALevel(string button, string scene)
+    public void AfterALevel(string button, string scene)
     {
         Host host = Win(Play.Level(1));
 

@@ -10,7 +10,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void J1_FirstStartSavesTheDefaultsAndShowsLevelOne()
+    public void FirstStartSavesTheDefaultsAndShowsLevelOne()
     {
         Host host = Play.Start("wait 0.5");
 
@@ -24,7 +24,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_FirstSetupRunsOnlyOnce()
+    public void FirstSetupRunsOnlyOnce()
     {
         Host host = Play.Start("pref firstSetUp 1", "pref TotalDiamond 7", "pref GameMode Free", "pref LevelFree 4", "wait 0.5");
 
@@ -33,7 +33,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_TurkishDeviceShowsTurkishTexts()
+    public void TurkishDeviceShowsTurkishTexts()
     {
         Play.Turkish(() =>
         {
@@ -45,7 +45,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_PlayLoadsTheSavedLevel()
+    public void PlayLoadsTheSavedLevel()
     {
         Play.Start("pref firstSetUp 1", "pref Level 3", "wait 0.5", "click playButton");
 
@@ -53,7 +53,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_LevelZeroCountsAsOne()
+    public void LevelZeroCountsAsOne()
     {
         Play.Start("pref firstSetUp 1", "wait 0.5", "click playButton");
 
@@ -62,7 +62,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_MenuButtonTurnsTheCameraHighlightsAndMovesTheOrb()
+    public void MenuButtonTurnsTheCameraHighlightsAndMovesTheOrb()
     {
         Host host = Play.Start("wait 0.5", "click settingsButton");
         Vector3 anchor = host.Find("settingsButton").transform.position;
@@ -83,7 +83,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_HomeButtonRebuildsThePlayLabelFromTheChosenMode()
+    public void HomeButtonRebuildsThePlayLabelFromTheChosenMode()
     {
         Host host = Play.Start("pref firstSetUp 1", "pref GameMode Free", "pref LevelFree 1", "pref LevelTimeLimited 4", "wait 0.5",
             "click TimeLimited", "click homeButton");
@@ -92,7 +92,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_MusicToggleSavesShowsMuteAndPausesMusic()
+    public void MusicToggleSavesShowsMuteAndPausesMusic()
     {
         Host host = Play.Start("wait 0.5", "click musicToggle", "wait 0.1");
 
@@ -108,7 +108,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_SoundEffectsOffSilencesTheLevel()
+    public void SoundEffectsOffSilencesTheLevel()
     {
         Host host = Play.Start("wait 0.5", "click soundEffectsToggle");
         Assert.Equal(0, PlayerPrefs.GetInt("soundEffects"));
@@ -120,7 +120,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_ModeButtonSavesTheModeAndTakesItsLevel()
+    public void ModeButtonSavesTheModeAndTakesItsLevel()
     {
         Host host = Play.Start("pref firstSetUp 1", "pref GameMode Free", "pref LevelFree 2", "pref LevelBlocked 3", "wait 0.5",
             "click Blocked", "wait 0.1");
@@ -135,7 +135,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_ModeWithNoSavedLevel()
+    public void ModeWithNoSavedLevel()
     {
         Host host = Play.Start("pref firstSetUp 1", "pref GameMode Veteran", "wait 0.5");
 
@@ -145,7 +145,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_ShareHandsTheImageAndTextToTheShareSheet()
+    public void ShareHandsTheImageAndTextToTheShareSheet()
     {
         Play.Start("wait 0.5", "click shareButton");
 
@@ -155,7 +155,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J8_BackKeyQuitsFromTheMenu()
+    public void BackKeyQuitsFromTheMenu()
     {
         Host host = Play.Start("wait 0.5");
 
@@ -163,7 +163,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_MenuSceneryMoves()
+    public void MenuSceneryMoves()
     {
         Host host = Play.Start("wait 0.1");
         Vector3 sphere = host.Find("upToDown").transform.position;
@@ -183,7 +183,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_ReverseScrollGoesOnFromTheCameraStart()
+    public void ReverseScrollGoesOnFromTheCameraStart()
     {
         Host host = Play.Start("wait 0.1");
         SpaceManager.instance.scrollDirection = ScrollDirection.RightToLeft;
@@ -196,7 +196,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J10_BannerIsShownWhenReady()
+    public void BannerIsShownWhenReady()
     {
         Play.Start("wait 0.5");
 
@@ -204,7 +204,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J11_FinishedAdGivesTwoBoosts()
+    public void FinishedAdGivesTwoBoosts()
     {
         Host host = Play.Start("wait 0.5");
         Assert.True(host.Get<Button>("rewardButton").interactable);
@@ -216,7 +216,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J11_SkippedAdGivesNothing()
+    public void SkippedAdGivesNothing()
     {
         Host host = Play.Start("wait 0.5");
         ShowAdPlacementContent.result = UnityEngine.Monetization.ShowResult.Skipped;

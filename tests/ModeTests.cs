@@ -13,7 +13,7 @@ public class ModeTests
     static float[] Speeds => Play.Spheres.Select(s => s.GetComponent<MoveOnPathScript>().speed).ToArray();
 
     [Fact]
-    public void J25_PauseStopsTimeAndResumeGoesOn()
+    public void PauseStopsTimeAndResumeGoesOn()
     {
         Host host = Play.Level(1);
         host.Do("click pauseButton");
@@ -33,7 +33,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J25_LosingFocusPauses()
+    public void LosingFocusPauses()
     {
         Host host = Play.Level(1);
 
@@ -45,7 +45,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J25_LosingFocusAfterAMissKeepsTheLevelOver()
+    public void LosingFocusAfterAMissKeepsTheLevelOver()
     {
         Host host = Play.Level(1);
         host.TapOnMiss();
@@ -58,7 +58,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J26_SlowMotionSlowsByAThirdForFiveSeconds()
+    public void SlowMotionSlowsByAThirdForFiveSeconds()
     {
         Host host = Play.Level(1, "Free", "pref SlowMotionBoostCount 2");
         host.Do("click slowMotionButton");
@@ -81,7 +81,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J26_NoBoostsNoSlowMotion()
+    public void NoBoostsNoSlowMotion()
     {
         Host host = Play.Level(1, "Free", "pref SlowMotionBoostCount 0");
 
@@ -92,7 +92,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J27_TimeBarStartsAtTheFirstPopAndRefills()
+    public void TimeBarStartsAtTheFirstPopAndRefills()
     {
         Host host = Play.Level(2, "TimeLimited", "wait 0");
         var timer = host.Get<TimeBarScript>("TimeBar");
@@ -111,7 +111,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J27_RunningOutOfTimeFailsTheLevel()
+    public void RunningOutOfTimeFailsTheLevel()
     {
         Host host = Play.Level(2, "Veteran");
         host.TapOnMatch();
@@ -129,7 +129,7 @@ public class ModeTests
         host.Find("ChestStage(Clone)").GetComponentsInChildren<BlockControllerScript>().Where(b => b.isContainChest).ElementAt(1);
 
     [Fact]
-    public void J28_RaisedBlockShieldsItsChestAndFailsASphere()
+    public void RaisedBlockShieldsItsChestAndFailsASphere()
     {
         Host host = Play.Level(2, "Blocked");
         BlockControllerScript block = BoundBlock(host);
@@ -158,7 +158,7 @@ public class ModeTests
             .First(c => c.GetComponent<chestScript>().chestColor == ColourOf(of));
 
     [Fact]
-    public void J28_ShieldSwitchesAtItsDepths()
+    public void ShieldSwitchesAtItsDepths()
     {
         Host host = Play.Level(2, "Blocked");
         BlockControllerScript block = BoundBlock(host);
@@ -189,7 +189,7 @@ public class ModeTests
     }
 
     [Fact]
-    public async Task J28_NoBoundBlockLetsTheGameRun()
+    public async Task NoBoundBlockLetsTheGameRun()
     {
         Host host = Play.Start("pref firstSetUp 1", "pref GameMode Blocked", "pref LevelBlocked 2", "wait 0.1", "click playButton", "wait 2.5");
         var blocks = host.Find("ChestStage(Clone)").GetComponentsInChildren<BlockControllerScript>();
@@ -204,7 +204,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J29_SeventhLevelEndShowsAVideoAd()
+    public void SeventhLevelEndShowsAVideoAd()
     {
         Host host = Play.Level(1, "Free", "pref AttempCount 6");
 
@@ -216,7 +216,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J29_AttemptsCountSuccessesAndFailures()
+    public void AttemptsCountSuccessesAndFailures()
     {
         Host host = Play.Level(1, "Free", "pref AttempCount 4");
         host.TapOnMatch();
@@ -232,7 +232,7 @@ public class ModeTests
     }
 
     [Fact]
-    public void J8_BackKeyQuitsFromALevel()
+    public void BackKeyQuitsFromALevel()
     {
         Host host = Play.Level(1);
 

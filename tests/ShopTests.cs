@@ -10,7 +10,7 @@ public class ShopTests
     static Host Start(params string[] commands) => Play.Start(saved.Concat(commands).ToArray());
 
     [Fact]
-    public void J12_MissionChestOpensAtLevelSixAndPaysFifteen()
+    public void MissionChestOpensAtLevelSixAndPaysFifteen()
     {
         Host host = Start("pref LevelFree 6", "wait 0.5");
         Assert.Equal("GET THE\n MISSION CHEST", host.Text("missionText"));
@@ -34,7 +34,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J12_MissionChestStaysShutBelowLevelSix()
+    public void MissionChestStaysShutBelowLevelSix()
     {
         Host host = Start("pref LevelFree 5", "wait 0.5");
 
@@ -44,7 +44,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J13_GridsHoldOneButtonPerPrefabAndApplySavedChoices()
+    public void GridsHoldOneButtonPerPrefabAndApplySavedChoices()
     {
         Host host = Start("pref UnlockedShapes ,Cube", "pref ChoosenShape Cube", "pref UnlockedTrails ,Flame", "pref ChoosenTrail Flame", "wait 0.1");
         Assert.Equal(new[] { "Cube", "Pyramid", "Star" }, host.Find("shapesGrid").transform.Cast<Transform>().Select(t => t.name));
@@ -68,7 +68,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J14_BuyingUnlocksChoosesAndCountsTheDiamondsDown()
+    public void BuyingUnlocksChoosesAndCountsTheDiamondsDown()
     {
         Host host = Start("wait 1", "click Cube", "wait 0.5");
 
@@ -91,7 +91,7 @@ public class ShopTests
     [InlineData("Pyramid", "You need more diamond to get this item.")]
     [InlineData("Rainbow", "You need to reach more level to get this item.")]
     [InlineData("Star", "You need to reach more level and diamond to get this item.")]
-    public void J14_RefusalsShowTheirMessageAndChangeNothing(string item, string message)
+    public void RefusalsShowTheirMessageAndChangeNothing(string item, string message)
     {
         Host host = Start("wait 1", "click " + item, "wait 2");
 
@@ -102,7 +102,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J14_RefusalInTurkish()
+    public void RefusalInTurkish()
     {
         Play.Turkish(() =>
         {
@@ -112,7 +112,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J15_ChoosingAnUnlockedItemAppliesAndSavesIt()
+    public void ChoosingAnUnlockedItemAppliesAndSavesIt()
     {
         Host host = Start("pref UnlockedShapes ,Cube,Pyramid", "pref ChoosenShape Cube", "wait 1", "click Pyramid", "wait 0.1");
 
@@ -124,7 +124,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J16_BuyingBoostsAddsThemAtOnceAndCountsDown()
+    public void BuyingBoostsAddsThemAtOnceAndCountsDown()
     {
         Host host = Start("wait 1", "click boostChoice(Clone) 2");
         Assert.Equal(8, PlayerPrefs.GetInt("SlowMotionBoostCount"));
@@ -137,7 +137,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J16_TooFewDiamondsForBoosts()
+    public void TooFewDiamondsForBoosts()
     {
         Host host = Start("pref TotalDiamond 10", "wait 1", "click boostChoice(Clone) 2", "wait 1");
 
